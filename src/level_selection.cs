@@ -18,20 +18,7 @@ public class level_selection : MonoBehaviour {
     public GameObject[] button;
     // Use this for initialization
     void Start () {
-
-        hl = PlayerPrefs.GetInt("HighestLevel");
-
-        // button needs at least 14 entries. All are enabled first, then those from index hl upward
-        // are disabled. Example: with hl 3, levels 1 to 3 can be pressed. Only these 14 buttons
-        // are toggled, so level 15 is gated only by the check in level15.
-        for (int i = 0; i < 14; i++ ) 
-        {
-            button[i].GetComponent<Button>().interactable = true;
-        }
-        for (int i = hl; i < 14; i++)
-        {
-            button[i].GetComponent<Button>().interactable = false;
-        }
+        setBtn();
     }
 	
 	// Update is called once per frame
@@ -41,7 +28,19 @@ public class level_selection : MonoBehaviour {
 
     public void setBtn()
     {
+        hl = PlayerPrefs.GetInt("HighestLevel");
 
+        // button needs at least 14 entries. All are enabled first, then those from index hl + 1 upward
+        // are disabled. Example: with hl 3, levels 1 to 4 can be pressed. Only these 14 buttons
+        // are toggled, so level 15 is gated only by the check in level15.
+        for (int i = 0; i < 14; i++ ) 
+        {
+            button[i].GetComponent<Button>().interactable = true;
+        }
+        for (int i = hl + 1; i < 14; i++)
+        {
+            button[i].GetComponent<Button>().interactable = false;
+        }
     }
 
      public void level1()
@@ -196,7 +195,7 @@ public class level_selection : MonoBehaviour {
 
     void common()
     {
-        if(PlayerPrefs.GetInt("Sound") == 0)
+        if(PlayerPrefs.GetInt("Sound") == 1)
         {
             GameObject.Find("click").GetComponent<AudioSource>().Play();
         }

@@ -241,11 +241,11 @@ public class mainUI : MonoBehaviour {
 	{
 		clickSound ();
 		levelSelection.SetActive (true);
-		GameObject.Find ("VehicleSelection").GetComponent<Canvas> ().enabled = false;
+		GameObject.Find ("VehicleSelectionCan").GetComponent<Canvas> ().enabled = false;
 	}
 
 	/// <summary>
-	/// The 5 second wait keeps the loading panel visible before scene 1 loads.
+	/// The 5 second wait keeps the loading panel visible before scene 2 loads.
 	/// </summary>
 	public void VehicleSelSelect()
 	{
@@ -255,7 +255,7 @@ public class mainUI : MonoBehaviour {
 
 	void loadNext()
 	{
-		Application.LoadLevel (1);
+		Application.LoadLevel (2);
 	}
 
 	public void quit()

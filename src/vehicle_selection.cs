@@ -37,8 +37,8 @@ public class vehicle_selection : MonoBehaviour {
 	int totalVeh=3;
 	// Use this for initialization
 	void Start () {
-		// Coins are cached here once. Purchases subtract from this cached value rather than from a
-		// fresh PlayerPrefs read.
+		// Purchases take their price off the saved coins, which a rewarded video may have raised
+		// since this read.
 		i_totalCoins = PlayerPrefs.GetInt ("TotalCoins");
 		Admob.Instance().initAdmob(mainUI.banner,mainUI.inter);
 		Admob.Instance().loadInterstitial();
@@ -162,7 +162,7 @@ public class vehicle_selection : MonoBehaviour {
 		select_btn.SetActive (true);
 		not_enough_coin.SetActive (false);
 		clr_val [vehcle1_val - 1].SetActive(false);
-		i_totalCoins=i_totalCoins - coins_val[vehcle1_val - 1];
+		i_totalCoins=PlayerPrefs.GetInt("TotalCoins") - coins_val[vehcle1_val - 1];
 		PlayerPrefs.SetInt("TotalCoins",i_totalCoins);
 		GameObject.Find ("Coin_text").GetComponent<Text> ().text=PlayerPrefs.GetInt("TotalCoins").ToString();
 	}
