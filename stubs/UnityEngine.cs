@@ -47,7 +47,7 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Live()
         {
-            return objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled && b.gameObject.activeSelf).ToList();
+            return objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled && b.gameObject.activeSelf).ToList();
         }
 
         internal static void Call(object target, string method, params object[] args)

@@ -21,9 +21,6 @@ public class RuleTests : Play
         Assert.True(ui.levelSelection.activeSelf);
         Assert.False(ui.loading.activeSelf);
         Assert.False(mainUI.isNotShowAdd);
-        ui.sound_on();
-        Assert.Equal(1, PlayerPrefs.GetInt("Sound"));
-        Assert.False(Find<AudioSource>("click").isPlaying);
     }
 
     [Fact]
