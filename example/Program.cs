@@ -39,7 +39,7 @@ Run(4.5f);
 Console.WriteLine($"ads: videos {Advertisement.shown.Count}, interstitials {Admob.Instance().interstitialsShown}");
 
 Run(5f);
-Console.WriteLine($"level: Time {Label("Time")}, lives {Label("lives_text")}");
+Console.WriteLine($"level: Time {Label("Time")}");
 var bus = GameObject.FindGameObjectWithTag("vehicle");
 bus.SendMessage("OnCollisionEnter", new Collision(GameObject.Find("Blocker")));
 Run(0.6f);
@@ -55,7 +55,7 @@ Console.WriteLine($"parked: Time {Label("Time")}, orbit camera {GameObject.Find(
 Run(10.2f);
 
 Console.WriteLine($"result: {Label("t_time")} | {Label("t_hit")} | {Label("t_total")} | Coin_text {Label("Coin_text")}");
-Console.WriteLine($"saved: TotalCoins {PlayerPrefs.GetInt("TotalCoins")}, HighestLevel {PlayerPrefs.GetInt("HighestLevel")}");
+Console.WriteLine($"result ads: interstitials {Admob.Instance().interstitialsShown}; saved: TotalCoins {PlayerPrefs.GetInt("TotalCoins")}, HighestLevel {PlayerPrefs.GetInt("HighestLevel")}");
 Find<level_end>("level_end").next();
 Run(0.2f);
 levels = Find<level_selection>("GameObject");
