@@ -3,6 +3,7 @@ using admob;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
+using static Scenes;
 
 // Plays the engine's part for one pass of the game, from the splash to the result screen and back to level
 // selection, tapping as a player would, and prints what the player would see.
@@ -60,18 +61,3 @@ Find<level_end>("level_end").next();
 Run(0.2f);
 levels = Find<level_selection>("GameObject");
 Console.WriteLine($"next: level selection {Find<mainUI>("mainUI").levelSelection.activeSelf}, level 2 button pressable {levels.button[1].GetComponent<Button>().interactable}");
-
-static void Run(float seconds)
-{
-    for (int i = 0; i < Math.Round(seconds * 50); i++) Engine.Frame(0.02f);
-}
-
-static T Find<T>(string name)
-{
-    return GameObject.Find(name).GetComponent<T>();
-}
-
-static string Label(string name)
-{
-    return GameObject.Find(name).GetComponent<Text>().text;
-}

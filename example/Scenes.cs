@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -141,6 +142,22 @@ public static class Scenes
         var end = With<level_end>("level_end");
         end.levelComplete = Panel("levelComplete");
         end.levelFail = Panel("levelFail");
+    }
+
+    /// <summary>Runs the frames of the given seconds, 50 a second.</summary>
+    public static void Run(float seconds)
+    {
+        for (int i = 0; i < Math.Round(seconds * 50); i++) Engine.Frame(0.02f);
+    }
+
+    public static T Find<T>(string name)
+    {
+        return GameObject.Find(name).GetComponent<T>();
+    }
+
+    public static string Label(string name)
+    {
+        return Find<Text>(name).text;
     }
 
     static T With<T>(string name) where T : Component, new()

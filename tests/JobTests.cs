@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 /// <summary>One test a job of ../shared/jobs.md, started where the job starts.</summary>
 public class JobTests : Play

@@ -1,9 +1,7 @@
-using System;
 using admob;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 // The engine's state is static, so the tests run one at a time.
@@ -41,16 +39,7 @@ public abstract class Play
         Engine.Frame(0);
     }
 
-    protected static void Run(float seconds)
-    {
-        for (int i = 0; i < Math.Round(seconds * 50); i++) Engine.Frame(0.02f);
-    }
-
     protected static int Scene { get { return SceneManager.GetActiveScene().buildIndex; } }
-
-    protected static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
-
-    protected static string Label(string name) { return Find<Text>(name).text; }
 
     protected static void Video(ShowResult result)
     {

@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 /// <summary>The rules and branches the jobs rest on, each a path that the job tests do not take.</summary>
 public class RuleTests : Play
