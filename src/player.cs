@@ -8,6 +8,7 @@ public class player : MonoBehaviour {
 
 	public GameObject video_pannel,video_fail;
 	float counter;
+	float hit_counter;
 	bool is_hit;
 
 	public static bool is_complete = false;
@@ -32,7 +33,7 @@ public class player : MonoBehaviour {
 		// is_hit blocks repeat hits from the same contact for 0.5 seconds, cleared by boolisHit.
 		if(col.gameObject.tag=="Blocker" & !is_hit){
 			is_hit = true;
-			counter++;
+			hit_counter++;
 			level_handelling.i_hit--;
 			if (level_handelling.i_hit >= 0) {
 				GameObject.Find("lives_text").GetComponent<Text>().text = level_handelling.i_hit.ToString("00");
@@ -40,8 +41,8 @@ public class player : MonoBehaviour {
 			Invoke("boolisHit",0.5f);
 			// On the third hit the counter drops back to 2, so every further hit reopens the video
 			// panel; the game is frozen with timeScale 0.
-			if (counter == 3f) {
-				counter =2f;
+			if (hit_counter == 3f) {
+				hit_counter =2f;
 				level_handelling.val=1;
 				playUI.isTime = false;
 

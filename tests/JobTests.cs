@@ -309,8 +309,10 @@ public class JobTests : Play
         var level = Find<level_handelling>("level_handelling");
         var bus = GameObject.FindGameObjectWithTag("vehicle");
         var hit = new Collision(GameObject.Find("Blocker"));
+        var zone = Find<Collider>("parking_point");
         bus.SendMessage("OnCollisionEnter", hit);
         Assert.Equal("02", Label("lives_text"));
+        bus.SendMessage("OnTriggerStay", zone);
         Run(0.4f);
         bus.SendMessage("OnCollisionEnter", hit);
         Assert.Equal(2, level_handelling.i_hit);
@@ -318,6 +320,7 @@ public class JobTests : Play
         bus.SendMessage("OnCollisionEnter", hit);
         Assert.Equal("01", Label("lives_text"));
         Assert.False(level.video_pannel.activeSelf);
+        bus.SendMessage("OnTriggerExit", zone);
         Run(0.6f);
         bus.SendMessage("OnCollisionEnter", hit);
         Assert.Equal("00", Label("lives_text"));
