@@ -57,7 +57,7 @@ public class level_selection : MonoBehaviour {
         hl = PlayerPrefs.GetInt("HighestLevel");
         // Level n opens only when HighestLevel is at least n - 1, matching the value level_end
         // stores.
-        if (hl >= (1))
+        if (hl >= 1)
         {
             common();
         }
@@ -67,7 +67,7 @@ public class level_selection : MonoBehaviour {
     {
         PlayerPrefs.SetInt("SelectLevel", 3);
         hl = PlayerPrefs.GetInt("HighestLevel");
-        if (hl >= (2))
+        if (hl >= 2)
         {
             common();
         }
@@ -77,7 +77,7 @@ public class level_selection : MonoBehaviour {
     {
         PlayerPrefs.SetInt("SelectLevel", 4);
         hl = PlayerPrefs.GetInt("HighestLevel");
-        if (hl >= (3))
+        if (hl >= 3)
         {
             common();
         }
@@ -87,7 +87,7 @@ public class level_selection : MonoBehaviour {
     {
         PlayerPrefs.SetInt("SelectLevel", 5);
         hl = PlayerPrefs.GetInt("HighestLevel");
-        if (hl >= (4))
+        if (hl >= 4)
         {
             common();
         }
@@ -97,7 +97,7 @@ public class level_selection : MonoBehaviour {
     {
         PlayerPrefs.SetInt("SelectLevel", 6);
         hl = PlayerPrefs.GetInt("HighestLevel");
-        if (hl >= (5))
+        if (hl >= 5)
         {
             common();
         }
@@ -107,7 +107,7 @@ public class level_selection : MonoBehaviour {
     {
         PlayerPrefs.SetInt("SelectLevel", 7);
         hl = PlayerPrefs.GetInt("HighestLevel");
-        if (hl >= (6))
+        if (hl >= 6)
         {
             common();
         }
@@ -117,7 +117,7 @@ public class level_selection : MonoBehaviour {
     {
         PlayerPrefs.SetInt("SelectLevel", 8);
         hl = PlayerPrefs.GetInt("HighestLevel");
-        if (hl >= (7))
+        if (hl >= 7)
         {
             common();
         }
@@ -127,7 +127,7 @@ public class level_selection : MonoBehaviour {
     {
         PlayerPrefs.SetInt("SelectLevel", 9);
         hl = PlayerPrefs.GetInt("HighestLevel");
-        if (hl >= (8))
+        if (hl >= 8)
         {
             common();
         }
@@ -137,7 +137,7 @@ public class level_selection : MonoBehaviour {
     {
         PlayerPrefs.SetInt("SelectLevel", 10);
         hl = PlayerPrefs.GetInt("HighestLevel");
-        if (hl >= (9))
+        if (hl >= 9)
         {
             common();
         }
@@ -147,7 +147,7 @@ public class level_selection : MonoBehaviour {
     {
         PlayerPrefs.SetInt("SelectLevel", 11);
         hl = PlayerPrefs.GetInt("HighestLevel");
-        if (hl >= (10))
+        if (hl >= 10)
         {
             common();
         }
@@ -157,7 +157,7 @@ public class level_selection : MonoBehaviour {
     {
         PlayerPrefs.SetInt("SelectLevel", 12);
         hl = PlayerPrefs.GetInt("HighestLevel");
-        if (hl >= (11))
+        if (hl >= 11)
         {
             common();
         }
@@ -167,7 +167,7 @@ public class level_selection : MonoBehaviour {
     {
         PlayerPrefs.SetInt("SelectLevel", 13);
         hl = PlayerPrefs.GetInt("HighestLevel");
-        if (hl >= (12))
+        if (hl >= 12)
         {
             common();
         }
@@ -177,7 +177,7 @@ public class level_selection : MonoBehaviour {
     {
         PlayerPrefs.SetInt("SelectLevel", 14);
         hl = PlayerPrefs.GetInt("HighestLevel");
-        if (hl >= (13))
+        if (hl >= 13)
         {
             common();
         }
@@ -187,7 +187,7 @@ public class level_selection : MonoBehaviour {
     {
         PlayerPrefs.SetInt("SelectLevel", 15);
         hl = PlayerPrefs.GetInt("HighestLevel");
-        if (hl >= (14))
+        if (hl >= 14)
         {
             common();
         }
