@@ -6,14 +6,14 @@ using UnityEngine.UI;
 /// </summary>
 public class truck_stay : MonoBehaviour {
 
-	float counnter;
+	float counter;
 	bool is_chk;
 	public static bool is_complete = false;
 	// Use this for initialization
 	void Start () {
 		is_complete = false;
 		is_chk = false;
-		counnter = 0f;
+		counter = 0f;
 	}
 	
 	// Update is called once per frame
@@ -31,12 +31,12 @@ public class truck_stay : MonoBehaviour {
 	void OnTriggerStay(Collider other)
 	{
 		if ((other.gameObject.tag == "vehicle")&&(level_handelling.checkpoint  == arr_script.counter)) {
-			counnter++;
-			GameObject.Find ("filled").GetComponent<Image> ().fillAmount = counnter / 150f;
+			counter++;
+			GameObject.Find ("filled").GetComponent<Image> ().fillAmount = counter / 150f;
 			
 				// Checked with == so completion fires once at exactly 150; further steps in the
 				// zone do not repeat it.
-				if(counnter == 150f)
+				if(counter == 150f)
 				{
 					is_complete =true;
 					GameObject.Find("FF_ARMY TRUCK").GetComponent<Rigidbody>().isKinematic = true;
@@ -51,8 +51,8 @@ public class truck_stay : MonoBehaviour {
 	/// </summary>
 	void OnTriggerExit(Collider other) 
 	{
-		counnter = 0f;
-		GameObject.Find ("filled").GetComponent<Image> ().fillAmount = counnter;
+		counter = 0f;
+		GameObject.Find ("filled").GetComponent<Image> ().fillAmount = counter;
 	}
 
 	void loadScene()
