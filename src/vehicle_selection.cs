@@ -16,7 +16,7 @@ public class vehicle_selection : MonoBehaviour {
 	Material[] mats3;
 	public GameObject vehicle3;
 	public GameObject[] clr_val;
-	private int vehcle1_val;
+	private int clr_selected;
 	public static int counter=0;
 	public GameObject[] vehicles;
 	public GameObject left;
@@ -43,7 +43,7 @@ public class vehicle_selection : MonoBehaviour {
 		Admob.Instance().initAdmob(mainUI.banner,mainUI.inter);
 		Admob.Instance().loadInterstitial();
 		select_btn.SetActive (true);
-		vehcle1_val=0;
+		clr_selected=0;
 		totalVeh=3;
 		right.GetComponent<Button> ().interactable = false;
 		// Each visit to this screen starts on vehicle 0 with colour 0 and overwrites both saved
@@ -119,7 +119,7 @@ public class vehicle_selection : MonoBehaviour {
 	}
 	//Vehicle color change
 	public void bus1_color_change(int colr_val){
-		vehcle1_val=colr_val;
+		clr_selected=colr_val;
 		PlayerPrefs.SetInt("VehicleColorSelected",colr_val);
 		if(PlayerPrefs.GetInt("VehicleSelection")==0){
 		// Renderer.materials hands back a copy of the array, so the edited array has to be
@@ -161,8 +161,8 @@ public class vehicle_selection : MonoBehaviour {
 	void common_unlock(){
 		select_btn.SetActive (true);
 		not_enough_coin.SetActive (false);
-		clr_val [vehcle1_val - 1].SetActive(false);
-		i_totalCoins=PlayerPrefs.GetInt("TotalCoins") - coins_val[vehcle1_val - 1];
+		clr_val [clr_selected - 1].SetActive(false);
+		i_totalCoins=PlayerPrefs.GetInt("TotalCoins") - coins_val[clr_selected - 1];
 		PlayerPrefs.SetInt("TotalCoins",i_totalCoins);
 		GameObject.Find ("Coin_text").GetComponent<Text> ().text=PlayerPrefs.GetInt("TotalCoins").ToString();
 	}
@@ -178,81 +178,81 @@ public class vehicle_selection : MonoBehaviour {
 	void car1(){
 		//to set show black color image only
 		
-		if (vehcle1_val == 0) {
+		if (clr_selected == 0) {
 			select_btn.SetActive (true);
 			not_enough_coin.SetActive (false);
 		}
 		//to set show red color image only
-		else if (vehcle1_val == 1) {
+		else if (clr_selected == 1) {
 			if (PlayerPrefs.GetInt ("Vehicle1Clr1Unlock") == 0){
-				clr_val [vehcle1_val - 1].SetActive (true);
-				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[vehcle1_val - 1]) {
+				clr_val [clr_selected - 1].SetActive (true);
+				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[clr_selected - 1]) {
 					common_unlock ();
 					PlayerPrefs.SetInt ("Vehicle1Clr1Unlock", 1);
 				}else
 					common_lock ();
 			} else {
-				clr_val [vehcle1_val - 1].SetActive (false);
+				clr_val [clr_selected - 1].SetActive (false);
 				select_btn.SetActive (true);
 				not_enough_coin.SetActive (false);
 			}
 		}
 		//to set show pink color image only
-		else if (vehcle1_val == 2) {
+		else if (clr_selected == 2) {
 			if (PlayerPrefs.GetInt ("Vehicle1Clr2Unlock") == 0) {
-				clr_val [vehcle1_val - 1].SetActive (true);
-				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[vehcle1_val - 1]) {
+				clr_val [clr_selected - 1].SetActive (true);
+				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[clr_selected - 1]) {
 					common_unlock ();
 					PlayerPrefs.SetInt ("Vehicle1Clr2Unlock", 1);
 				}else
 					common_lock ();
 			} else {
-				clr_val [vehcle1_val - 1].SetActive (false);
+				clr_val [clr_selected - 1].SetActive (false);
 				select_btn.SetActive (true);
 				not_enough_coin.SetActive (false);
 			}
 		}
 		//to set show grey color image only
-		else if (vehcle1_val == 3) {
+		else if (clr_selected == 3) {
 			if (PlayerPrefs.GetInt ("Vehicle1Clr3Unlock") == 0) {
-				clr_val [vehcle1_val - 1].SetActive (true);
-				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[vehcle1_val - 1]) {
+				clr_val [clr_selected - 1].SetActive (true);
+				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[clr_selected - 1]) {
 					common_unlock ();
 					PlayerPrefs.SetInt ("Vehicle1Clr3Unlock", 1);
 				}else
 					common_lock ();
 			} else {
-				clr_val [vehcle1_val - 1].SetActive (false);
+				clr_val [clr_selected - 1].SetActive (false);
 				select_btn.SetActive (true);
 				not_enough_coin.SetActive (false);
 			}
 		}
 		//to set show pink color image only
-		else if (vehcle1_val == 4) {
+		else if (clr_selected == 4) {
 			if (PlayerPrefs.GetInt ("Vehicle1Clr4Unlock") == 0) {
-				clr_val [vehcle1_val - 1].SetActive (true);
-				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[vehcle1_val - 1]){ 
+				clr_val [clr_selected - 1].SetActive (true);
+				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[clr_selected - 1]){ 
 					PlayerPrefs.SetInt ("Vehicle1Clr4Unlock", 1);
 					common_unlock ();
 				}else
 					common_lock ();
 			} else {
-				clr_val [vehcle1_val - 1].SetActive (false);
+				clr_val [clr_selected - 1].SetActive (false);
 				select_btn.SetActive (true);
 				not_enough_coin.SetActive (false);
 			}
 		}
 		//to set show pink color image only
-		else if (vehcle1_val == 5) {
+		else if (clr_selected == 5) {
 			if (PlayerPrefs.GetInt ("Vehicle1Clr5Unlock") == 0) {
-				clr_val [vehcle1_val - 1].SetActive (true);
-				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[vehcle1_val - 1]){
+				clr_val [clr_selected - 1].SetActive (true);
+				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[clr_selected - 1]){
 					PlayerPrefs.SetInt ("Vehicle1Clr5Unlock", 1);
 					common_unlock ();
 				}else
 					common_lock ();
 			} else {
-				clr_val [vehcle1_val - 1].SetActive (false);
+				clr_val [clr_selected - 1].SetActive (false);
 				select_btn.SetActive (true);
 				not_enough_coin.SetActive (false);
 			}
@@ -261,81 +261,81 @@ public class vehicle_selection : MonoBehaviour {
 	void car2(){
 		//to set show black color image only
 		
-		if (vehcle1_val == 0) {
+		if (clr_selected == 0) {
 			select_btn.SetActive (true);
 			not_enough_coin.SetActive(false);
 		}
 		//to set show red color image only
-		else if (vehcle1_val == 1) {
+		else if (clr_selected == 1) {
 			if (PlayerPrefs.GetInt ("Vehicle2Clr1Unlock") == 0) {
-				clr_val [vehcle1_val - 1].SetActive (true);
-				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[vehcle1_val - 1]) {
+				clr_val [clr_selected - 1].SetActive (true);
+				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[clr_selected - 1]) {
 					PlayerPrefs.SetInt ("Vehicle2Clr1Unlock", 1);
 					common_unlock ();
 				}else
 					common_lock ();
 			} else {
-				clr_val [vehcle1_val - 1].SetActive (false);
+				clr_val [clr_selected - 1].SetActive (false);
 				select_btn.SetActive (true);
 				not_enough_coin.SetActive (false);
 			}
 		}
 		//to set show pink color image only
-		else if (vehcle1_val == 2) {
+		else if (clr_selected == 2) {
 			if (PlayerPrefs.GetInt ("Vehicle2Clr2Unlock") == 0) {
-				clr_val [vehcle1_val - 1].SetActive (true);
-				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[vehcle1_val - 1]) {
+				clr_val [clr_selected - 1].SetActive (true);
+				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[clr_selected - 1]) {
 					PlayerPrefs.SetInt ("Vehicle2Clr2Unlock", 1);
 					common_unlock ();
 				}else
 					common_lock ();
 			} else {
-				clr_val [vehcle1_val - 1].SetActive (false);
+				clr_val [clr_selected - 1].SetActive (false);
 				select_btn.SetActive (true);
 				not_enough_coin.SetActive (false);
 			}
 		}
 		//to set show grey color image only
-		else if (vehcle1_val == 3) {
+		else if (clr_selected == 3) {
 			if (PlayerPrefs.GetInt ("Vehicle2Clr3Unlock") == 0) {
-				clr_val [vehcle1_val - 1].SetActive (true);
-				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[vehcle1_val - 1]) {
+				clr_val [clr_selected - 1].SetActive (true);
+				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[clr_selected - 1]) {
 					PlayerPrefs.SetInt ("Vehicle2Clr3Unlock", 1);
 					common_unlock ();
 				}else
 					common_lock ();
 			} else {
-				clr_val [vehcle1_val - 1].SetActive (false);
+				clr_val [clr_selected - 1].SetActive (false);
 				select_btn.SetActive (true);
 				not_enough_coin.SetActive (false);
 			}
 		}
 		//to set show pink color image only
-		else if (vehcle1_val == 4) {
+		else if (clr_selected == 4) {
 			if (PlayerPrefs.GetInt ("Vehicle2Clr4Unlock") == 0){ 
-				clr_val [vehcle1_val - 1].SetActive (true);
-				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[vehcle1_val - 1]) {
+				clr_val [clr_selected - 1].SetActive (true);
+				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[clr_selected - 1]) {
 					PlayerPrefs.SetInt ("Vehicle2Clr4Unlock", 1);
 					common_unlock ();
 				}else
 					common_lock ();
 			} else {
-				clr_val [vehcle1_val - 1].SetActive (false);
+				clr_val [clr_selected - 1].SetActive (false);
 				select_btn.SetActive (true);
 				not_enough_coin.SetActive (false);
 			}
 		}
 		//to set show pink color image only
-		else if (vehcle1_val == 5) {
+		else if (clr_selected == 5) {
 			if (PlayerPrefs.GetInt ("Vehicle2Clr5Unlock") == 0) {
-				clr_val [vehcle1_val - 1].SetActive (true);
-				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[vehcle1_val - 1]) {
+				clr_val [clr_selected - 1].SetActive (true);
+				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[clr_selected - 1]) {
 					PlayerPrefs.SetInt ("Vehicle2Clr5Unlock", 1);
 					common_unlock ();
 				}else
 					common_lock ();
 			} else {
-				clr_val [vehcle1_val - 1].SetActive (false);
+				clr_val [clr_selected - 1].SetActive (false);
 				select_btn.SetActive (true);
 				not_enough_coin.SetActive (false);
 			}
@@ -343,81 +343,81 @@ public class vehicle_selection : MonoBehaviour {
 	}
 	void car3(){
 		//to set show black color image only
-		if (vehcle1_val == 0) {
+		if (clr_selected == 0) {
 			select_btn.SetActive(true);
 			not_enough_coin.SetActive(false);
 		}
 		//to set show red color image only
-		else if (vehcle1_val == 1) {
+		else if (clr_selected == 1) {
 			if (PlayerPrefs.GetInt ("Vehicle3Clr1Unlock") == 0){
-				clr_val [vehcle1_val - 1].SetActive (true);
-				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[vehcle1_val - 1]) {
+				clr_val [clr_selected - 1].SetActive (true);
+				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[clr_selected - 1]) {
 					PlayerPrefs.SetInt ("Vehicle3Clr1Unlock", 1);
 					common_unlock ();
 				}else
 					common_lock ();
 			} else {
-				clr_val [vehcle1_val - 1].SetActive (false);
+				clr_val [clr_selected - 1].SetActive (false);
 				select_btn.SetActive (true);
 				not_enough_coin.SetActive (false);
 			}
 		}
 		//to set show pink color image only
-		else if (vehcle1_val == 2) {
+		else if (clr_selected == 2) {
 			if (PlayerPrefs.GetInt ("Vehicle3Clr2Unlock") == 0) {
-				clr_val [vehcle1_val - 1].SetActive (true);
-				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[vehcle1_val - 1]) {
+				clr_val [clr_selected - 1].SetActive (true);
+				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[clr_selected - 1]) {
 					PlayerPrefs.SetInt ("Vehicle3Clr2Unlock", 1);
 					common_unlock ();
 				}else
 					common_lock ();
 			} else {
-				clr_val [vehcle1_val - 1].SetActive (false);
+				clr_val [clr_selected - 1].SetActive (false);
 				select_btn.SetActive (true);
 				not_enough_coin.SetActive (false);
 			}
 		}
 		//to set show grey color image only
-		else if (vehcle1_val == 3) {
+		else if (clr_selected == 3) {
 			if (PlayerPrefs.GetInt ("Vehicle3Clr3Unlock") == 0) {
-				clr_val [vehcle1_val - 1].SetActive (true);
-				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[vehcle1_val - 1]) {
+				clr_val [clr_selected - 1].SetActive (true);
+				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[clr_selected - 1]) {
 					PlayerPrefs.SetInt ("Vehicle3Clr3Unlock", 1);
 					common_unlock ();
 				}else
 					common_lock ();
 			} else {
-				clr_val [vehcle1_val - 1].SetActive (false);
+				clr_val [clr_selected - 1].SetActive (false);
 				select_btn.SetActive (true);
 				not_enough_coin.SetActive (false);
 			}
 		}
 		//to set show pink color image only
-		else if (vehcle1_val == 4) {
+		else if (clr_selected == 4) {
 			if (PlayerPrefs.GetInt ("Vehicle3Clr4Unlock") == 0) {
-				clr_val [vehcle1_val - 1].SetActive (true);
-				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[vehcle1_val - 1]) {
+				clr_val [clr_selected - 1].SetActive (true);
+				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[clr_selected - 1]) {
 					PlayerPrefs.SetInt ("Vehicle3Clr4Unlock", 1);
 					common_unlock ();
 				}else
 					common_lock ();
 			} else {
-				clr_val [vehcle1_val - 1].SetActive (false);
+				clr_val [clr_selected - 1].SetActive (false);
 				select_btn.SetActive (true);
 				not_enough_coin.SetActive (false);
 			}
 		}
 		//to set show pink color image only
-		else if (vehcle1_val == 5) {
+		else if (clr_selected == 5) {
 			if (PlayerPrefs.GetInt ("Vehicle3Clr5Unlock") == 0) {
-				clr_val [vehcle1_val - 1].SetActive (true);
-				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[vehcle1_val - 1]) {
+				clr_val [clr_selected - 1].SetActive (true);
+				if(PlayerPrefs.GetInt("TotalCoins")>=coins_val[clr_selected - 1]) {
 					PlayerPrefs.SetInt ("Vehicle3Clr5Unlock", 1);
 					common_unlock ();
 				}else
 					common_lock ();
 			} else {
-				clr_val [vehcle1_val - 1].SetActive (false);
+				clr_val [clr_selected - 1].SetActive (false);
 				select_btn.SetActive (true);
 				not_enough_coin.SetActive (false);
 			}
