@@ -37,7 +37,7 @@ public class level_handelling : MonoBehaviour {
     int i_envType;
     public static int checkpoint = 0;
     public static int i_hit;
-    public static int val;
+    public static int reward_type;
 
     public Material SkyNight;
     public Material SkyDay;
@@ -57,8 +57,8 @@ public class level_handelling : MonoBehaviour {
             rain[i].SetActive(false);
             snow[i].SetActive(false);
         }
-        // val picks the video reward. At 0 the reward is 10 seconds; any other value adds one hit.
-        val = 0;
+        // reward_type picks the video reward. At 0 the reward is 10 seconds; any other value adds one hit.
+        reward_type = 0;
         zone = "rewardedVideo";
 
         // i_hit is static so level_end can read the hits left after the scene changes. Statics
@@ -293,9 +293,9 @@ public class level_handelling : MonoBehaviour {
             else
             {
                 // Update still runs at timeScale 0 with a deltaTime of 0. This branch therefore
-                // repeats every frame until a reward resets time, and keeps val at 0 so a finished
+                // repeats every frame until a reward resets time, and keeps reward_type at 0 so a finished
                 // video grants time.
-                val = 0;
+                reward_type = 0;
                 playUI.isTime = false;
                 video_pannel.SetActive(true);
                 GameObject.Find("reward_Text").GetComponent<Text>().text = "Watch Video To Get More Time";
@@ -328,7 +328,7 @@ public class level_handelling : MonoBehaviour {
                 Time.timeScale = 1f;
                 video_pannel.SetActive(false);
                 playUI.isTime = true;
-                if(val == 0)
+                if(reward_type == 0)
                 {
                     // The 10 seconds replace the negative remainder rather than adding to it. The
                     // next Update rewrites the label as min : sec.

@@ -43,7 +43,7 @@ public class player : MonoBehaviour {
 			// panel; the game is frozen with timeScale 0.
 			if (hit_counter == 3f) {
 				hit_counter =2f;
-				level_handelling.val=1;
+				level_handelling.reward_type=1;
 				playUI.isTime = false;
 
 				video_pannel.SetActive(true);
