@@ -11,10 +11,10 @@ public class playUI : MonoBehaviour {
 	public GameObject pauseUI;
 	public GameObject[] btn;
 	/// <summary>
-	/// val is the steering mode that the next changeControl call will apply; it is static and reset
+	/// control_mode is the steering mode that the next changeControl call will apply; it is static and reset
 	/// in Start so each level begins at mode 0.
 	/// </summary>
-	public static int val = 0;
+	public static int control_mode = 0;
 	public static bool isTime;
 	int i_cam_val;
 
@@ -29,7 +29,7 @@ public class playUI : MonoBehaviour {
 
 		i_cam_val = 0;
 
-		val = 0;
+		control_mode = 0;
 	}
 
 	void Update () {
@@ -53,9 +53,9 @@ public class playUI : MonoBehaviour {
 		Time.timeScale = 0.000001f;
 		pauseUI.SetActive (true);
 
-		// The steering wheel is turned off while paused and back on at resume; val 1 here means
+		// The steering wheel is turned off while paused and back on at resume; control_mode 1 here means
 		// the wheel mode was the last one applied.
-		if (val == 1) {
+		if (control_mode == 1) {
 			GameObject.FindGameObjectWithTag ("vehicle").GetComponent<RCCCarControllerV2> ().steeringWheelControl = false;
 		}
 
@@ -66,7 +66,7 @@ public class playUI : MonoBehaviour {
 		Time.timeScale = 1f;
 		pauseUI.SetActive (false);
 
-		if (val == 1) {
+		if (control_mode == 1) {
 			GameObject.FindGameObjectWithTag ("vehicle").GetComponent<RCCCarControllerV2> ().steeringWheelControl = true;
 		}
 	}
@@ -115,14 +115,14 @@ public class playUI : MonoBehaviour {
 	public void changeControl()
 	{
 
-		if (val == 0) {
+		if (control_mode == 0) {
 			btn [0].SetActive (false);
 			btn [1].SetActive (true);
 			btn [2].SetActive (false);
 
 			GameObject.FindGameObjectWithTag ("vehicle").GetComponent<RCCCarControllerV2> ().steeringWheelControl = true;
 			GameObject.FindGameObjectWithTag ("vehicle").GetComponent<RCCCarControllerV2> ().useAccelerometerForSteer = false;
-		} else if (val == 1) {
+		} else if (control_mode == 1) {
 			btn [0].SetActive (false);
 			btn [1].SetActive (false);
 			btn [2].SetActive (true);
@@ -136,9 +136,9 @@ public class playUI : MonoBehaviour {
 			GameObject.FindGameObjectWithTag ("vehicle").GetComponent<RCCCarControllerV2> ().useAccelerometerForSteer = false;
 		}
 
-		val++;
-		if (val == 3) {
-			val = 0;
+		control_mode++;
+		if (control_mode == 3) {
+			control_mode = 0;
 		}
 
 	}
